@@ -1,0 +1,153 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Per-level countdown. TotalStars drops from 3 as thresholds pass, and reaching zero fails the
+/// level.
+/// </summary>
+public class MyTimer : MonoBehaviour
+{
+    public Text timerText;
+    public GameObject[] star;
+    public int level;
+    bool setval;
+    /// <summary>
+    /// 10 applies only when the stored level is outside 0..9.
+    /// </summary>
+    private float textCount = 10;
+    public string timetxt;
+    private float ThreeStar;
+    private float TwoStar;
+    private float OneStar;
+
+    public int TotalStars = 3;
+    bool Star1Status, Star2Status, Star3Status = false;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Reads the same "Activity" key that PlayerPrefsManager.ActivityPref uses.
+        level = PlayerPrefs.GetInt("Activity");
+        // textCount is total seconds. The first star is lost below ThreeStar and the second below
+        // TwoStar. For level 1: 3 stars above 60 s, 2 stars down to 50 s, then 1.
+        if (level == 0)
+        {
+            textCount = 90;
+            ThreeStar = 15;
+            TwoStar = 10;
+        }
+        else if (level == 1)
+        {
+            textCount = 90;
+            ThreeStar = 60;
+            TwoStar = 50;
+        }
+        else if (level == 2)
+        {
+            textCount = 90;
+            ThreeStar = 50;
+            TwoStar = 40;
+        }
+        else if (level == 3)
+        {
+            textCount = 90;
+            ThreeStar = 50;
+            TwoStar = 40;
+        }
+        else if (level == 4)
+        {
+            textCount = 150;
+            ThreeStar = 45;
+            TwoStar = 40;
+        }
+        else if (level == 5)
+        {
+            textCount = 70;
+            ThreeStar = 40;
+            TwoStar = 35;
+        }
+        else if (level == 6)
+        {
+            textCount = 60;
+            ThreeStar = 35;
+            TwoStar = 25;
+        }
+        else if (level == 7)
+        {
+            textCount = 150;
+            ThreeStar = 70;
+            TwoStar = 60;
+        }
+        else if (level == 8)
+        {
+            textCount = 140;
+            ThreeStar = 70;
+            TwoStar = 60;
+        }
+        else if (level == 9)
+        {
+            textCount = 140;
+            ThreeStar = 80;
+            TwoStar = 70;
+        }
+
+
+    }
+
+    void Update()
+    {
+
+
+        timetxt = textCount.ToString();
+        textCount -= Time.deltaTime;
+        // With textCount 75.4, this shows "1:15". Seconds are not zero-padded, so 65 s shows
+        // "1:5".
+        var Minutes = ((int)textCount / 60).ToString();
+        var Seconds = (textCount % 60).ToString("f0");
+        timerText.text = textCount.ToString("f0");
+        timerText.text = Minutes + ":" + Seconds;
+
+
+        if (textCount < ThreeStar)
+        {
+            star[0].gameObject.SetActive(false);
+
+
+            // The status flags make each star subtract only once, so TotalStars ends at 3, 2 or 1.
+            if (Star1Status == false)
+            {
+
+                TotalStars--;
+                Star1Status = true;
+            }
+        }
+        if (textCount < TwoStar)
+        {
+            star[1].gameObject.SetActive(false);
+            if (Star2Status == false)
+            {
+                TotalStars--;
+                Star2Status = true;
+            }
+        }
+        // Update keeps running past zero. The flag in checkTime makes the failure fire only once.
+        if (textCount < 0)
+        {
+
+            timerText.text = "0:0";
+            checkTime();
+
+        }
+
+
+    }
+
+    public void checkTime()
+    {
+        if (!setval)
+        {
+            setval = true;
+            GameManager.instance.ActivityFailed();
+
+        }
+    }
+}

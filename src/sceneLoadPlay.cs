@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class sceneLoadPlay : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+
+    public void Loadplaygame()
+    {
+        // Loads the scene named "Game_play" synchronously, without a loading bar.
+        SceneManager.LoadScene("Game_play");
+    }
+}
