@@ -99,10 +99,10 @@ public class MyTimer : MonoBehaviour
 
         timetxt = textCount.ToString();
         textCount -= Time.deltaTime;
-        // With textCount 75.4, this shows "1:15". Seconds are not zero-padded, so 65 s shows
-        // "1:5".
+        // With textCount 75.4, this shows "1:15". Seconds are cut to whole seconds, as the
+        // minutes are, and padded, so 65 s shows "1:05" and 59.7 s "0:59", not "0:60".
         var Minutes = ((int)textCount / 60).ToString();
-        var Seconds = (textCount % 60).ToString("f0");
+        var Seconds = ((int)textCount % 60).ToString("00");
         timerText.text = textCount.ToString("f0");
         timerText.text = Minutes + ":" + Seconds;
 
@@ -133,7 +133,7 @@ public class MyTimer : MonoBehaviour
         if (textCount < 0)
         {
 
-            timerText.text = "0:0";
+            timerText.text = "0:00";
             checkTime();
 
         }
