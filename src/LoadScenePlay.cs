@@ -88,6 +88,7 @@ public class LoadScenePlay : MonoBehaviour
     }
     public void Exit()
     {
+        exitpanel.SetActive(true);
     }
     public void YES()
     {

@@ -8,8 +8,10 @@ public class UiConntlor : MonoBehaviour
         // Loads build index 1 with the older LoadLevel API.
         Application.LoadLevel(1);
     }
+    [System.Obsolete]
     public void Restart()
     {
-
+        // Reloads the open scene with the same older API.
+        Application.LoadLevel(Application.loadedLevel);
     }
 }

@@ -5,7 +5,7 @@ public class sceneLoadChar : MonoBehaviour
 {
     void Start()
     {
-
+        FindObjectOfType<SoundManager>().CharacterSelectionSound();
     }
 
     void Update()

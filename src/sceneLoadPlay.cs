@@ -17,7 +17,7 @@ public class sceneLoadPlay : MonoBehaviour
 
     public void Loadplaygame()
     {
-        // Loads the scene named "Game_play" synchronously, without a loading bar.
-        SceneManager.LoadScene("Game_play");
+        // Loads the scene named "GamePlay" synchronously, without a loading bar.
+        SceneManager.LoadScene("GamePlay");
     }
 }
