@@ -17,7 +17,7 @@ namespace UnityEngine
     public static class Engine
     {
         public const float step = 0.02f;
-        public static List<(string name, Action build)> scenes = new List<(string, Action)>();
+        public static List<(string name, Action build)> scenes;
         public static List<GameObject> objects = new List<GameObject>();
         public static int scene;
         public static bool quit;
