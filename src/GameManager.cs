@@ -94,17 +94,18 @@ public class GameManager : MonoBehaviour
 
     public void DoubleX()
     {
-        // Pays StarsCount as cash once more, then shows twice as many star objects. For example, 3
-        // stars gives +3 cash and activates stars[0..5], so stars needs at least 6 entries.
+        // Pays StarsCount as cash once more when the rewarded ad is watched to its end, and shows
+        // twice as many star objects. For example, 3 stars gives +3 cash and activates
+        // stars[0..5], so stars needs at least 6 entries.
         int StarsCount = FindObjectOfType<MyTimer>().TotalStars;
-        PlayerPrefsManager.CashPref += StarsCount;
+        int Bonus = StarsCount;
         StarsCount = StarsCount * 2;
         for (int i = 0; i < StarsCount; i++)
         {
             stars[i].SetActive(true);
         }
         DoubleXBtn.SetActive(false);
-        AddsCalling.Show_Rewarded_Ads();
+        AddsCalling.Show_Rewarded_Ads(() => PlayerPrefsManager.CashPref += Bonus);
     }
     public void EndingParticalOn(GameObject PARTICLE)
     {

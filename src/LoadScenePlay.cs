@@ -56,13 +56,11 @@ public class LoadScenePlay : MonoBehaviour
     
     public void MoreCash()
     {
-        // Adds c cash after one scaled second. Nothing here waits on the ad's result.
-        StartCoroutine(giveReward(1));
-
+        // Adds c cash one scaled second after the rewarded ad is watched to its end.
         try
         {
 
-            AddsCalling.Show_Rewarded_Ads();
+            AddsCalling.Show_Rewarded_Ads(() => StartCoroutine(giveReward(1)));
         }
         catch
         {

@@ -19,7 +19,15 @@ public static class AddsCalling
 {
     public static void Show_Ads() => Debug.Log("Show_Ads");
 
-    public static void Show_Rewarded_Ads() => Debug.Log("Show_Rewarded_Ads");
+    // No ad is shown here, so none is watched to its end; only a test sets this.
+    public static bool watched;
+
+    // Calls onRewarded only for an ad watched to its end.
+    public static void Show_Rewarded_Ads(System.Action onRewarded = null)
+    {
+        Debug.Log("Show_Rewarded_Ads");
+        if (watched) onRewarded?.Invoke();
+    }
 
     public static void Show_Rating() => Debug.Log("Show_Rating");
 }

@@ -15,6 +15,7 @@ public abstract class Game
     protected Game()
     {
         PlayerPrefs.DeleteAll();
+        AddsCalling.watched = false;
         System.Console.SetOut(log);
         Program.Start();
     }

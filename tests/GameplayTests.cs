@@ -140,6 +140,7 @@ public class GameplayTests : Game
     public void DoubleXPaysTheStarsAgainThenRestartAndHomeLeave()
     {
         Level(0);
+        AddsCalling.watched = true;
         Run("click GameManager ActivityComplete");
         Run("click GameManager DoubleX");
         Assert.Equal(9, PlayerPrefsManager.CashPref);

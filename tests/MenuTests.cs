@@ -32,6 +32,7 @@ public class MenuTests : Game
     public void MoreCashPaysOneAfterASecondWithARewardedAd()
     {
         Open("MainMenu");
+        AddsCalling.watched = true;
         Run("click MainMenu MoreCash");
         Assert.Equal(1, Printed("Show_Rewarded_Ads"));
         Run("wait 0.9");
