@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
         // all leave it at or near 0.
         Time.timeScale = 1;
         // CharacterPref indexes cars directly, so it must stay below cars.Length.
-        cars[PlayerPrefsManager.CharacterPref].gameObject.SetActive(true);
+        cars[PlayerPrefsManager.CharacterPref].SetActive(true);
         Player = cars[PlayerPrefsManager.CharacterPref];
         // This must run before Init, because RingParticleManager sets arrow.Target to the first
         // ring.
@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour
     public void ActivityComplete()
     {
         // open new activity UI
-        WinPanel.gameObject.SetActive(true);
+        WinPanel.SetActive(true);
         // A win pays a flat 3 cash, whatever the star count.
         PlayerPrefsManager.CashPref+=3;
         // Unlocks the next level only when the won level is the highest unlocked, so replaying
@@ -154,7 +154,7 @@ public class GameManager : MonoBehaviour
     public void ActivityFailed()
     {
         // Unlike ActivityComplete, failing does not freeze time or disable controls.
-        LosePanel.gameObject.SetActive(true);
+        LosePanel.SetActive(true);
         print("speaker");
         GoogleAnalytics.instance.LogScreen("LevelFailed" + PlayerPrefsManager.ActivityPref);
     }
@@ -170,7 +170,7 @@ public class GameManager : MonoBehaviour
     }
     public void ActivityPause()
     {
-        PausePanel.gameObject.SetActive(true);
+        PausePanel.SetActive(true);
         // Play reverses this.
         Time.timeScale = 0;
     }
@@ -197,7 +197,7 @@ public class GameManager : MonoBehaviour
     public void Play()
     {
         Time.timeScale = 1;
-        PausePanel.gameObject.SetActive(false);
+        PausePanel.SetActive(false);
         control.SetActive(true);
         CarControl.SetActive(true);
     }

@@ -103,13 +103,12 @@ public class MyTimer : MonoBehaviour
         // minutes are, and padded, so 65 s shows "1:05" and 59.7 s "0:59", not "0:60".
         var Minutes = ((int)textCount / 60).ToString();
         var Seconds = ((int)textCount % 60).ToString("00");
-        timerText.text = textCount.ToString("f0");
         timerText.text = Minutes + ":" + Seconds;
 
 
         if (textCount < ThreeStar)
         {
-            star[0].gameObject.SetActive(false);
+            star[0].SetActive(false);
 
 
             // The status flags make each star subtract only once, so TotalStars ends at 3, 2 or 1.
@@ -122,7 +121,7 @@ public class MyTimer : MonoBehaviour
         }
         if (textCount < TwoStar)
         {
-            star[1].gameObject.SetActive(false);
+            star[1].SetActive(false);
             if (Star2Status == false)
             {
                 TotalStars--;

@@ -24,7 +24,7 @@ public class RingParticleManager : MonoBehaviour
         // Rings are the group's children in hierarchy order. A group needs at least one child,
         // since the first becomes the arrow target.
         CurrentActivityRing = new GameObject[ActivitiesRing[PlayerPrefsManager.ActivityPref].transform.childCount];
-        GameObject currentActivity = ActivitiesRing[PlayerPrefsManager.ActivityPref].transform.gameObject;
+        GameObject currentActivity = ActivitiesRing[PlayerPrefsManager.ActivityPref];
         for (int i = 0; i < CurrentActivityRing.Length; i++)
         {
             CurrentActivityRing[i] = currentActivity.transform.GetChild(i).gameObject;
@@ -45,11 +45,11 @@ public class RingParticleManager : MonoBehaviour
     {
         if (Ring < MaxRing)
         {
-            CurrentActivityRing[Ring].gameObject.SetActive(false);
+            CurrentActivityRing[Ring].SetActive(false);
             Ring++;
             if (Ring < MaxRing)
             {
-                CurrentActivityRing[Ring].gameObject.SetActive(true);
+                CurrentActivityRing[Ring].SetActive(true);
                 GameManager.instance.arrow.Target = CurrentActivityRing[Ring].transform;
             }
         }

@@ -123,7 +123,6 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
         internal GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
 
         public void SetActive(bool value) => activeSelf = value;
