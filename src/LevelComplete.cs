@@ -37,24 +37,24 @@ public class LevelComplete : MonoBehaviour
     }
 
     /// <summary>
-    /// Starting from 0, 25 steps of 0.04 reach 1, which is about 2.5 s of parking. WinningSound
-    /// makes the win block run once per run of this coroutine.
+    /// Starting from 0, 25 steps of 0.04 reach 1, which is about 2.5 s of parking. The won
+    /// flag makes the win block run once per run of this coroutine.
     /// </summary>
     IEnumerator increasing()
     {
-        bool WinningSound =false;
+        bool won =false;
         while (Parking_slider.value <= 1)
         {
             yield return new WaitForSeconds(0.1f);
             Parking_slider.value += 0.04f;
-            if (Parking_slider.value == 1 && !WinningSound)
+            if (Parking_slider.value == 1 && !won)
             {
                 ActitivityManager.instance.ActivityComplete();
                 GameManager.instance.GameTimer.enabled = false;
                 GameManager.instance.ControlOff();
                 print("speaker");
-                int starc = FindObjectOfType<MyTimer>().TotalStars;
-                for (int i = 0; i < starc; i++)
+                int starCount = FindObjectOfType<MyTimer>().TotalStars;
+                for (int i = 0; i < starCount; i++)
                 {
                     GameManager.instance.stars[i].SetActive(true);
                 }
@@ -65,7 +65,7 @@ public class LevelComplete : MonoBehaviour
                 GameManager.instance.Player.GetComponent<Rigidbody>().isKinematic = true;
                 GameManager.instance.PlayerCamera.SetActive(false);
 
-                WinningSound = true;
+                won = true;
             }
         }
     }

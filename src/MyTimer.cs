@@ -10,11 +10,11 @@ public class MyTimer : MonoBehaviour
     public Text timerText;
     public GameObject[] star;
     public int level;
-    bool setval;
+    bool failed;
     /// <summary>
     /// 10 applies only when the stored level is outside 0..9.
     /// </summary>
-    private float textCount = 10;
+    private float secondsLeft = 10;
     public string timetxt;
     private float ThreeStar;
     private float TwoStar;
@@ -27,65 +27,65 @@ public class MyTimer : MonoBehaviour
     {
         // Reads the same "Activity" key that PlayerPrefsManager.ActivityPref uses.
         level = PlayerPrefs.GetInt("Activity");
-        // textCount is total seconds. The first star is lost below ThreeStar and the second below
-        // TwoStar. For level 1: 3 stars above 60 s, 2 stars down to 50 s, then 1.
+        // secondsLeft starts at the time limit. The first star is lost below ThreeStar and the
+        // second below TwoStar. For level 1: 3 stars above 60 s, 2 stars down to 50 s, then 1.
         if (level == 0)
         {
-            textCount = 90;
+            secondsLeft = 90;
             ThreeStar = 15;
             TwoStar = 10;
         }
         else if (level == 1)
         {
-            textCount = 90;
+            secondsLeft = 90;
             ThreeStar = 60;
             TwoStar = 50;
         }
         else if (level == 2)
         {
-            textCount = 90;
+            secondsLeft = 90;
             ThreeStar = 50;
             TwoStar = 40;
         }
         else if (level == 3)
         {
-            textCount = 90;
+            secondsLeft = 90;
             ThreeStar = 50;
             TwoStar = 40;
         }
         else if (level == 4)
         {
-            textCount = 150;
+            secondsLeft = 150;
             ThreeStar = 45;
             TwoStar = 40;
         }
         else if (level == 5)
         {
-            textCount = 70;
+            secondsLeft = 70;
             ThreeStar = 40;
             TwoStar = 35;
         }
         else if (level == 6)
         {
-            textCount = 60;
+            secondsLeft = 60;
             ThreeStar = 35;
             TwoStar = 25;
         }
         else if (level == 7)
         {
-            textCount = 150;
+            secondsLeft = 150;
             ThreeStar = 70;
             TwoStar = 60;
         }
         else if (level == 8)
         {
-            textCount = 140;
+            secondsLeft = 140;
             ThreeStar = 70;
             TwoStar = 60;
         }
         else if (level == 9)
         {
-            textCount = 140;
+            secondsLeft = 140;
             ThreeStar = 80;
             TwoStar = 70;
         }
@@ -97,16 +97,16 @@ public class MyTimer : MonoBehaviour
     {
 
 
-        timetxt = textCount.ToString();
-        textCount -= Time.deltaTime;
-        // With textCount 75.4, this shows "1:15". Seconds are cut to whole seconds, as the
+        timetxt = secondsLeft.ToString();
+        secondsLeft -= Time.deltaTime;
+        // With secondsLeft 75.4, this shows "1:15". Seconds are cut to whole seconds, as the
         // minutes are, and padded, so 65 s shows "1:05" and 59.7 s "0:59", not "0:60".
-        var Minutes = ((int)textCount / 60).ToString();
-        var Seconds = ((int)textCount % 60).ToString("00");
+        var Minutes = ((int)secondsLeft / 60).ToString();
+        var Seconds = ((int)secondsLeft % 60).ToString("00");
         timerText.text = Minutes + ":" + Seconds;
 
 
-        if (textCount < ThreeStar)
+        if (secondsLeft < ThreeStar)
         {
             star[0].SetActive(false);
 
@@ -119,7 +119,7 @@ public class MyTimer : MonoBehaviour
                 Star1Status = true;
             }
         }
-        if (textCount < TwoStar)
+        if (secondsLeft < TwoStar)
         {
             star[1].SetActive(false);
             if (Star2Status == false)
@@ -129,7 +129,7 @@ public class MyTimer : MonoBehaviour
             }
         }
         // Update keeps running past zero. The flag in checkTime makes the failure fire only once.
-        if (textCount < 0)
+        if (secondsLeft < 0)
         {
 
             timerText.text = "0:00";
@@ -142,9 +142,9 @@ public class MyTimer : MonoBehaviour
 
     public void checkTime()
     {
-        if (!setval)
+        if (!failed)
         {
-            setval = true;
+            failed = true;
             GameManager.instance.ActivityFailed();
 
         }
